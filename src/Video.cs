@@ -10,7 +10,7 @@ public class Video: MonoBehaviour
     void Start()
     {
         videoPlayer = GetComponent<VideoPlayer>();
-        videoPlayer.loopPointReached += new VideoPlayer.EventHandler(OnVideoEnd);
+        videoPlayer.loopPointReached += OnVideoEnd;
 
     }
 
