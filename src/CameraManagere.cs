@@ -45,8 +45,7 @@ public class CameraManagere : MonoBehaviour
             }
 
             //カメラ視点をプレイヤーの位置に変更
-            Vector3 v = new Vector3(playerX, playerY, z);
-            transform.position = v;
+            transform.position = new Vector3(playerX, playerY, z);
         }
     }
 
